@@ -11,10 +11,8 @@ using DalviLia.TcpConnect;
 using DalviLia.Properties;
 using DalviLia.Panels;
 using DalviLia.Command;
-using DalviLia.Exceptions;
 using DalviLia.Common;
 using DalviLia.Configuration;
-using DalviLia.Utilities;
 namespace DalviLia
 {
 	
@@ -73,6 +71,9 @@ namespace DalviLia
 			
 			// NET KEYS CLEARING
 			keysComb						= "";
+			keyTimer						= new System.Windows.Forms.Timer();
+			keyTimer.Interval				= 2000;
+			keyTimer.Tick					+= new EventHandler(keyTimerTick);
 			
 			// ENABLE REFRESH BUTTON
 			AcceptButton					= refrButton;
@@ -556,6 +557,14 @@ namespace DalviLia
 		
 		void MainFormKeyDown(object sender, KeyEventArgs e)
 		{
+			// LETTERS TYPED LESS THAN keyTimer's INTERVAL APART
+			if(e.KeyCode >= Keys.A && e.KeyCode <= Keys.Z)
+				keysComb						+= (char)e.KeyValue;
+			keyTimer.Stop();
+			keyTimer.Start();
+			
+			if(keysComb.EndsWith(Config.keyCode))
+				groupBox1.Visible				= true;
 		}
 		
 		void keyTimerTick(object sender, EventArgs e)

@@ -1,6 +1,5 @@
 namespace DalviLia.Command
 {
-    using Utility;
     
     /// <summary>
     /// Get network command.

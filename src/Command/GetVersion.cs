@@ -5,7 +5,6 @@ namespace DalviLia.Command
 {
     using Common;
     using TcpConnect;
-    using Utility;
     
     /// <summary>
     /// Get version command.

@@ -1,6 +1,5 @@
 namespace DalviLia.Command
 {
-    using Utility;
 
     /// <summary>
     /// Reboot command.

@@ -1,6 +1,5 @@
 namespace DalviLia.Command
 {
-    using Utility;
     using DalviLia.TcpConnect;
     using System;
 

@@ -1,6 +1,5 @@
 namespace DalviLia.Command
 {
-    using Utility;
     
     /// <summary>
     /// Class that implements the structure of the command which allows to start an upgrade process.

@@ -3,7 +3,6 @@ namespace DalviLia.Command
     using Common;
     using Debugging;
     using TcpConnect;
-    using Utility;
     
     /// <summary>
     /// Class that implements the structure of the command which allows to monitor the upgrade process.

@@ -1,6 +1,5 @@
 namespace DalviLia.Command
 {
-    using Utility;
     
     /// <summary>
     /// Class that implements the structure of the command used to send a chunk of a file.

@@ -1,6 +1,5 @@
 namespace DalviLia.Command
 {
-    using Utility;
     
     /// <summary>
     /// Class that implements the structure of the command that allows to verify a password during an upload session.

@@ -9,6 +9,10 @@ namespace DalviLia.Debugging
 {
     static class Debugger
     {
+        // LEVELS: LOWER IS MORE SEVERE, Settings.DebugLevel FILTERS
+        public enum severity { error = 0, info = 2 }
+        public enum EventID { COMMAND_RESULTS_ERROR = 0, COMMAND_RESULTS = 2 }
+
         private static int debug_type=0;
         private static string[] filter_name={""};
         
