@@ -297,6 +297,9 @@ namespace DalviLia
 			
 			remConn.ShowDialog();
 			remConn.Dispose();
+			// RESET EVENT ALSO WHEN NO DEVICE WAS SELECTED, WITHOUT SUBSCRIBING TWICE
+			TcpCom.LostConnectionEvent		-= new Common.Common.TcpNotify(LostConnectionHandler);
+			TcpCom.LostConnectionEvent		+= new Common.Common.TcpNotify(LostConnectionHandler);
 		}
 		
 		void RemoteUpdate(string[] remoteVersion)
@@ -357,6 +360,12 @@ namespace DalviLia
 		
 		private void ThreadJobDone(object sender, RunWorkerCompletedEventArgs e)
 		{				
+			// A FAILED DISCOVERY LISTS NO DEVICE
+			if(e.Error != null)
+			{
+				Debugger.ManageEvent("Discovery failed: " + e.Error.Message,0,"ThreadJobDone");
+				ansArr								= new string[0];
+			}
 			deviceList.SelectedItems.Clear();					
 			deviceList.Items.Clear();
 			// Sorting stays off while rows are added so that Items[Count - 1] is the row just

@@ -1,3 +1,4 @@
+using System.Linq;
 using DalviLia.Command;
 using DalviLia.Common;
 using DalviLia.TcpConnect;
@@ -12,7 +13,7 @@ namespace DalviLia.Tests
         {
             using (Peer peer = new Peer(10001, line => line == "GETVERSION"
                 ? "OK ID1, 1.01, 1.00, 1.00, SN1, 1, 2, 3, 1, 0, 0, 0, 0, 1, 0, 2, 5, 0"
-                : "ERROR"))
+                : line == "BRIDGE #LISTDEVICE" ? "OK 2, RM1, RM2" : line == "DROP" ? null : "ERROR"))
             {
                 Assert.True(new TcpCom().Connect("127.0.0.1", 10001, false));
                 GetVersion verCmd = new GetVersion();
@@ -25,8 +26,34 @@ namespace DalviLia.Tests
                 Assert.False(Command.Command.ExecuteCommand(serverCmd));
                 Assert.Equal("ERROR", serverCmd.Generated_error);
                 Assert.Equal(new[] { "GETVERSION", "SETSERVER example.test, 1978" }, peer.Lines.ToArray());
+
+                // a bridged command sent twice carries the tag once
+                ListDevice listCmd = new ListDevice { IsBridge = true };
+                Assert.True(Command.Command.ExecuteCommand(listCmd));
+                Assert.True(Command.Command.ExecuteCommand(listCmd));
+                Assert.Equal(new[] { "RM1", "RM2" }, listCmd.Device_serial);
+                Assert.Equal("BRIDGE #LISTDEVICE", peer.Lines.Last());
+
+                // the link drops while nothing listens for it
+                Private.NoLostConnectionHandler();
+                TcpCom.SendMessage("DROP\r\n");
+                Assert.Null(TcpCom.ReceiveMessage());
                 TcpCom.CloseConnection();
             }
+            Assert.False(new TcpCom().Connect("127.0.0.1", 10001, false));
+            TcpCom.CloseConnection();
+        }
+
+        [Fact]
+        public void Rotations_keep_every_bit_and_command_output_is_read()
+        {
+            Assert.Equal(0x0003, ((ushort)0x8001).ShortRotateLeft(1));
+            Assert.Equal(0xC000, ((ushort)0x8001).ShortRotateRight(1));
+            Assert.Equal(0x0804, ((ushort)0x1008).ShortRotateLeft(15));
+            Assert.Equal(0x03, ((byte)0x81).ByteRotateLeft(1));
+            Assert.Equal(0xC0, ((byte)0x81).ByteRotateRight(1));
+            Assert.Equal(0x21, ((byte)0x12).ByteRotateLeft(4));
+            Assert.Equal("hi", UtilityMethods.ExecuteCommandLineWithOut("echo", "hi").ReadToEnd().Trim());
         }
 
         [Fact]

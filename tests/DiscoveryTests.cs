@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Net;
@@ -56,7 +57,7 @@ namespace DalviLia.Tests
 
             using (DialogCloser closer = new DialogCloser())
             {
-                Private.Call(form, "ThreadJobDone", null, null);
+                Private.Call(form, "ThreadJobDone", null, new RunWorkerCompletedEventArgs(null, null, false));
                 Assert.True(closer.Saw(Properties.Resources.msgTwoNetwork));
             }
 
@@ -66,6 +67,15 @@ namespace DalviLia.Tests
                          new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 }.Select(i => list.Items[0].SubItems[i].Text));
             Assert.Equal(Color.Black, list.Items[0].ForeColor);
             Assert.Equal(ConfigTable.outNetBackColor, list.Items[1].ForeColor);
+
+            // a discovery that failed before any answer empties the list and ends the wait
+            PopupMessage wait = new PopupMessage(true, null);
+            wait.Show();
+            Private.Set(form, "popup", wait);
+            Private.Set(form, "ansArr", null);
+            Private.Call(form, "ThreadJobDone", null, new RunWorkerCompletedEventArgs(null, new SocketException(10051), false));
+            Assert.Empty(list.Items);
+            Assert.False(wait.Visible);
         }
     }
 }

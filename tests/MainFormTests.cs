@@ -81,6 +81,8 @@ namespace DalviLia.Tests
                 Private.Set(form, "currAddress", "127.0.0.1");
                 using (DialogCloser closer = new DialogCloser())
                 {
+                    // the remote dialog closed with no device chosen leaves the reconnect in place
+                    Private.Call(form, "remoteBtn_Click", null, EventArgs.Empty);
                     Private.Call(form, "RebootButtonClick", null, EventArgs.Empty);
                     Assert.True(closer.Saw("MessageBoxForm " + Resources.captionAttention));
                     Assert.Contains("REBOOT", peer.Lines);

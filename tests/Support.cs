@@ -110,9 +110,12 @@ namespace DalviLia.Tests
         /// </summary>
         public static MainForm NewMainForm()
         {
-            typeof(TcpConnect.TcpCom).GetField("LostConnectionEvent", Any).SetValue(null, null);
+            NoLostConnectionHandler();
             return new MainForm();
         }
+
+        public static void NoLostConnectionHandler() =>
+            typeof(TcpConnect.TcpCom).GetField("LostConnectionEvent", Any).SetValue(null, null);
 
         public static T Get<T>(object target, string name) => (T)target.GetType().GetField(name, Any).GetValue(target);
 

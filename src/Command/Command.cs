@@ -51,7 +51,7 @@ namespace DalviLia.Command
         [MethodImpl(MethodImplOptions.Synchronized)]
         public static bool ExecuteCommand(Command obj)//Questo è quelli che gestisce la sequenzialità atomica di una intera coppia comando risposta
         {
-            if(obj.IsBridge)
+            if(obj.IsBridge && !obj.cmd_name.StartsWith(Configuration.Config.bridgeCmdTag + " "))
                 obj.cmd_name = Configuration.Config.bridgeCmdTag + " " + obj.cmd_name;
 
             obj.SendCommand();

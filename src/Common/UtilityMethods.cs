@@ -78,23 +78,23 @@ namespace DalviLia.Common
         }
         public static UInt16 ShortRotateLeft(this UInt16 value, int count)
         {
-            count = (count & 7);
-            return (UInt16)((value << count) | (value >> (32 - count)));
+            count = (count & 15);
+            return (UInt16)((value << count) | (value >> (16 - count)));
         }
         public static UInt16 ShortRotateRight(this UInt16 value, int count)
         {
-            count = (count & 7);
-            return (UInt16)((value >> count) | (value << (32 - count)));
+            count = (count & 15);
+            return (UInt16)((value >> count) | (value << (16 - count)));
         }
         public static byte ByteRotateLeft(this byte value, int count)
         {
-            count = (count & 3);
-            return (byte)((value << count) | (value >> (32 - count)));
+            count = (count & 7);
+            return (byte)((value << count) | (value >> (8 - count)));
         }
         public static byte ByteRotateRight(this byte value, int count)
         {
-            count = (count & 3);
-            return (byte)((value >> count) | (value << (32 - count)));
+            count = (count & 7);
+            return (byte)((value >> count) | (value << (8 - count)));
         }
 
         /// <summary>
@@ -231,15 +231,16 @@ namespace DalviLia.Common
         }
 
         /// <summary>
-        /// Tab names must parse as a byte, 0..255, or Convert throws. Equal names return -1 and
-        /// never 0.
+        /// Tab names must parse as a byte, 0..255, or Convert throws. Equal names return 0.
         /// </summary>
         public static int TabNameComparison(TabPage x, TabPage y)
         {
             //Realizza una comparazione basata sui nomi della tab. Utile per l'ordinamento delle stesse.
             if (Convert.ToByte(x.Name) > Convert.ToByte(y.Name))
                 return 1;
-            else return -1;
+            else if (Convert.ToByte(x.Name) < Convert.ToByte(y.Name))
+                return -1;
+            else return 0;
         }
 
         /// <summary>
@@ -264,9 +265,9 @@ namespace DalviLia.Common
             ProcessStartInfo startInfo = new ProcessStartInfo();
             startInfo.CreateNoWindow = true;
             startInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            startInfo.UseShellExecute = true;
+            startInfo.UseShellExecute = false;
             startInfo.RedirectStandardOutput = true;
-            startInfo.Verb = "runas"; //Run As Administrator
+            startInfo.Verb = "runas"; //Ignored: redirecting the output needs UseShellExecute false
             startInfo.FileName = file;
             startInfo.Arguments = arguments;
             return (Process.Start(startInfo).StandardOutput);
@@ -287,7 +288,8 @@ namespace DalviLia.Common
                 sf.LineAlignment = StringAlignment.Center;
 
                 e.Graphics.FillRectangle(Brushes.LightGray, e.Bounds);
-                e.Graphics.DrawRectangle(new Pen(SystemColors.ControlDark), e.Bounds);
+                using (Pen border = new Pen(SystemColors.ControlDark))
+                    e.Graphics.DrawRectangle(border, e.Bounds);
                 using (Font headerFont = new Font("Tahoma", 8, FontStyle.Regular))
                 {
                     e.Graphics.DrawString(e.Header.Text, headerFont, Brushes.Black, e.Bounds, sf);

@@ -42,6 +42,7 @@ namespace DalviLia.TcpConnect
             p.StartInfo.Verb = "runas"; //runs as administrator
             p.Start();
             p.WaitForExit();
+            p.Dispose();
         }
 
         /// <summary>
@@ -105,7 +106,7 @@ namespace DalviLia.TcpConnect
                             }
                             else
                             {
-                                retVal[2] = UnicastIPInfoCol[0].Address.GetAddressBytes();
+                                retVal[2] = (byte[])retVal[0].Clone();
                                 retVal[2][3] = 1;
                             }
                             Debugger.ManageEvent("Got Machine IP from interface " + netInface.Description + ": " + UIPInfo.Address.ToString() + " - Mask: " + UIPInfo.IPv4Mask.ToString(), (int)Debugger.severity.info, "GetLocalIP");

@@ -138,7 +138,7 @@ namespace DalviLia.TcpConnect
                     // is closed only in that case.
                     if (isLocal == true) { myClient.Close(); }
                     isConnected = false;
-                    LostConnectionEvent(null, null);
+                    LostConnectionEvent?.Invoke(null, null);
                 }
             }
         }
@@ -177,7 +177,7 @@ namespace DalviLia.TcpConnect
 
                         if (isLocal == true) { myClient.Close(); }
                         isConnected = false;
-                        LostConnectionEvent(null, null);
+                        LostConnectionEvent?.Invoke(null, null);
                         return null;
                     }
                     Debugger.ManageEvent("Message received at " + DateTime.Now.TimeOfDay.ToString(), 2, "ReceiveMessage");
@@ -190,7 +190,7 @@ namespace DalviLia.TcpConnect
                         Debugger.ManageEvent("Cannot receive message - Connection lost at " + DateTime.Now.TimeOfDay.ToString(), 0, "ReceiveMessage");
                         if (isLocal == true) { myClient.Close(); }
                         isConnected = false;
-                        LostConnectionEvent(null, null);
+                        LostConnectionEvent?.Invoke(null, null);
 
                     }
                     else
@@ -211,7 +211,8 @@ namespace DalviLia.TcpConnect
         [MethodImpl(MethodImplOptions.Synchronized)]
         public static void CloseConnection()
         {
-            myClient.Shutdown(SocketShutdown.Both);
+            // A socket closed by a failed Connect or a lost link cannot be shut down.
+            if (isConnected) myClient.Shutdown(SocketShutdown.Both);
             myClient.Close();
             isConnected = false;
             Debugger.ManageEvent("Socket closed at " + DateTime.Now.TimeOfDay.ToString(), 2, "CloseConnection");
