@@ -98,7 +98,7 @@ namespace DalviLia
 		
 		void RefreshTimerTick(object sender, EventArgs e)
 		{
-			Debugger.ManageEvent("Timer elapsed",0,"RefreshTimerTick");
+			Debugger.ManageEvent("Timer elapsed",(int)Debugger.severity.error,"RefreshTimerTick");
 			RefrButtonClick(null,null);
 		}
 		
@@ -138,17 +138,17 @@ namespace DalviLia
 				{
 					PopupMessage notNetwork		= new PopupMessage(Resources.msgDeviceNotNetwork);
 					
-					Debugger.ManageEvent("Cannot connect to " + (sender as ListView).SelectedItems[0].SubItems[3].Text + " - out of PC network",0,"deviceList_SelectedIndexChanged");
+					Debugger.ManageEvent("Cannot connect to " + (sender as ListView).SelectedItems[0].SubItems[3].Text + " - out of PC network",(int)Debugger.severity.error,"deviceList_SelectedIndexChanged");
 					notNetwork.ShowDialog();
 					notNetwork.Dispose();
 					return;
 				}
 				
-				if(!localSocket.Connect((sender as ListView).SelectedItems[0].SubItems[3].Text, 10000, false))
+				if(!localSocket.Connect((sender as ListView).SelectedItems[0].SubItems[3].Text, Config.defTcpPort, false))
 				{
 					PopupMessage notReady		= new PopupMessage(Resources.msgDeviceNotAnswer);
 					
-					Debugger.ManageEvent("Cannot connect to " + (sender as ListView).SelectedItems[0].SubItems[3].Text + " - Not ready device",0,"deviceList_SelectedIndexChanged");
+					Debugger.ManageEvent("Cannot connect to " + (sender as ListView).SelectedItems[0].SubItems[3].Text + " - Not ready device",(int)Debugger.severity.error,"deviceList_SelectedIndexChanged");
 					notReady.ShowDialog();
 					notReady.Dispose();
 					return;
@@ -363,7 +363,7 @@ namespace DalviLia
 			// A FAILED DISCOVERY LISTS NO DEVICE
 			if(e.Error != null)
 			{
-				Debugger.ManageEvent("Discovery failed: " + e.Error.Message,0,"ThreadJobDone");
+				Debugger.ManageEvent("Discovery failed: " + e.Error.Message,(int)Debugger.severity.error,"ThreadJobDone");
 				ansArr								= new string[0];
 			}
 			deviceList.SelectedItems.Clear();					
@@ -387,7 +387,7 @@ namespace DalviLia
 					if(deviceList.Items.Cast<ListViewItem>().Any(x => x.SubItems[2].Text == msg[2]))
 					{
 						doubleDevice				= true;
-						Debugger.ManageEvent("Found duplicate answer from " + msg[2],0,"ThreadJobDone");
+						Debugger.ManageEvent("Found duplicate answer from " + msg[2],(int)Debugger.severity.error,"ThreadJobDone");
 					}
 					else
 					{
@@ -511,7 +511,7 @@ namespace DalviLia
 				connectionLost.Show();
 				while(true)
 				{
-					if(localSocket.Connect(currAddress, 10000, false)) break;
+					if(localSocket.Connect(currAddress, Config.defTcpPort, false)) break;
 					// Five failed connects pass silently (count 4 down to 0). After that, the user
 					// is asked after every failure, and "Yes" keeps retrying.
 					if(count > 0) count--;

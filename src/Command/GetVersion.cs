@@ -4,6 +4,7 @@ using System;
 namespace DalviLia.Command
 {
     using Common;
+    using Configuration;
     using TcpConnect;
     
     /// <summary>
@@ -58,7 +59,7 @@ namespace DalviLia.Command
             cmd_name = "GETVERSION";           
             send_params_array = new string[1];
             // 18 = 5 single fields + 8 input types + 2 cams + 2 output types + 1 vendor.
-            receive_params_array = new string[18];
+            receive_params_array = new string[Config.getVerAnsLength];
         }
 
         protected override void DecodeAns()
@@ -91,7 +92,7 @@ namespace DalviLia.Command
             { 
                 // The exception is logged and swallowed, so the caller gets no error and fields
                 // may be partly updated.
-                Debugger.ManageEvent("GetVersion command received a string too long", 0); 
+                Debugger.ManageEvent("GetVersion command received a string too long", (int)Debugger.severity.error); 
             }
         }
 
@@ -120,7 +121,7 @@ namespace DalviLia.Command
             // Create the GetVersion command instance...
             GetVersion gv = new GetVersion();
             TcpCom tcp = new TcpCom();
-            if(tcp.Connect("192.168.1.77", 10000, false))
+            if(tcp.Connect("192.168.1.77", Config.defTcpPort, false))
                 Command.ExecuteCommand(gv);      
             else
                 Console.WriteLine("connection failed");

@@ -1,5 +1,6 @@
 namespace DalviLia.Command
 {
+    using DalviLia.Configuration;
     using DalviLia.TcpConnect;
     using System;
 
@@ -72,7 +73,7 @@ namespace DalviLia.Command
             // Create the SetNetwork instance... 
             SetNetwork sn = new SetNetwork();
             TcpCom tcp = new TcpCom();
-            if (tcp.Connect("192.168.1.77", 10000, false))
+            if (tcp.Connect("192.168.1.77", Config.defTcpPort, false))
             {
                 // Code inside the class can write the private fields directly instead of using the
                 // setters.

@@ -12,7 +12,7 @@ namespace DalviLia.Common
         public static void ErrorMgt(string error, [CallerMemberName] string caller = "") //Costruisco un modulo di gestione degli errori per ogni chiamante
         { 
 
-            Debugger.ManageEvent("Error received "+error,0, caller);
+            Debugger.ManageEvent("Error received "+error,(int)Debugger.severity.error, caller);
         }
     }
 }

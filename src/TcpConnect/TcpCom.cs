@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using DalviLia.Debugging;
 using System.Text;
 using DalviLia.Common;
+using DalviLia.Configuration;
 
 namespace DalviLia.TcpConnect
 {
@@ -57,9 +58,9 @@ namespace DalviLia.TcpConnect
 
                 result = myClient.BeginConnect(address, port, null, null);
 
-                // Waits at most 3000 ms. If the socket is still not connected by then, the attempt
-                // counts as "device not found" and the socket is closed.
-                result.AsyncWaitHandle.WaitOne(3000);
+                // Waits at most Config.tcpConnTimeout ms. If the socket is still not connected by
+                // then, the attempt counts as "device not found" and the socket is closed.
+                result.AsyncWaitHandle.WaitOne(Config.tcpConnTimeout);
 
                 if (myClient.Connected)
                 {
@@ -68,7 +69,7 @@ namespace DalviLia.TcpConnect
                 else
                 {
 
-                    Debugger.ManageEvent(address + " - Device not found at " + DateTime.Now.TimeOfDay.ToString(), 0, "Connect");
+                    Debugger.ManageEvent(address + " - Device not found at " + DateTime.Now.TimeOfDay.ToString(), (int)Debugger.severity.error, "Connect");
                     myClient.Close();
                     isConnected = false;
                     return false;
@@ -79,14 +80,14 @@ namespace DalviLia.TcpConnect
             catch (SocketException)
             {
 
-                Debugger.ManageEvent(address + " - Device not found - cannot create socket at " + DateTime.Now.TimeOfDay.ToString(), 0, "Connect");
+                Debugger.ManageEvent(address + " - Device not found - cannot create socket at " + DateTime.Now.TimeOfDay.ToString(), (int)Debugger.severity.error, "Connect");
                 myClient.Close();
                 isConnected = false;
                 return false;
 
             } 
 
-            Debugger.ManageEvent(address + " - Device connected at" + DateTime.Now.TimeOfDay.ToString(), 2, "Connect");
+            Debugger.ManageEvent(address + " - Device connected at" + DateTime.Now.TimeOfDay.ToString(), (int)Debugger.severity.info, "Connect");
             isConnected = true;
             // The zero-byte probe runs right after connecting, and its result overwrites
             // isConnected.
@@ -108,7 +109,7 @@ namespace DalviLia.TcpConnect
             }
             catch (SocketException)
             {
-                Debugger.ManageEvent("Connection test failed at " + DateTime.Now.TimeOfDay.ToString(), 0, "IsConnected");
+                Debugger.ManageEvent("Connection test failed at " + DateTime.Now.TimeOfDay.ToString(), (int)Debugger.severity.error, "IsConnected");
                 isConnected = false;
                 return isConnected;
             }
@@ -128,11 +129,11 @@ namespace DalviLia.TcpConnect
                 try
                 {
                     myClient.Send(buffer_out);
-                    Debugger.ManageEvent("Message sent at " + DateTime.Now.TimeOfDay.ToString(), 2, "SendMessage");
+                    Debugger.ManageEvent("Message sent at " + DateTime.Now.TimeOfDay.ToString(), (int)Debugger.severity.info, "SendMessage");
                 }
                 catch (SocketException)
                 {
-                    Debugger.ManageEvent("Cannot send message - Connection lost at " + DateTime.Now.TimeOfDay.ToString(), 0, "SendMessage");
+                    Debugger.ManageEvent("Cannot send message - Connection lost at " + DateTime.Now.TimeOfDay.ToString(), (int)Debugger.severity.error, "SendMessage");
 
                     // isLocal is true when Connect was called with local left false, so the socket
                     // is closed only in that case.
@@ -168,11 +169,11 @@ namespace DalviLia.TcpConnect
                     if ((msgin.Contains("\n\n\n\n\n\n\n\n\n\n\n")) | (msgin.Length>=4096))
                     {
                         if (msgin.Contains("\n\n\n\n\n\n\n\n\n\n\n")) {
-                            Debugger.ManageEvent("Socket closed by device at " + DateTime.Now.TimeOfDay.ToString(), 0, "ReceiveMessage");
+                            Debugger.ManageEvent("Socket closed by device at " + DateTime.Now.TimeOfDay.ToString(), (int)Debugger.severity.error, "ReceiveMessage");
                         }
                         else
                         {
-                            Debugger.ManageEvent("received abnormal message at " + DateTime.Now.TimeOfDay.ToString(), 0, "ReceiveMessage");
+                            Debugger.ManageEvent("received abnormal message at " + DateTime.Now.TimeOfDay.ToString(), (int)Debugger.severity.error, "ReceiveMessage");
                         }
 
                         if (isLocal == true) { myClient.Close(); }
@@ -180,14 +181,14 @@ namespace DalviLia.TcpConnect
                         LostConnectionEvent?.Invoke(null, null);
                         return null;
                     }
-                    Debugger.ManageEvent("Message received at " + DateTime.Now.TimeOfDay.ToString(), 2, "ReceiveMessage");
+                    Debugger.ManageEvent("Message received at " + DateTime.Now.TimeOfDay.ToString(), (int)Debugger.severity.info, "ReceiveMessage");
                     return msgin;
                 }
                 
                 catch (Exception exc) when(exc is SocketException || exc is ArgumentOutOfRangeException)
                 {
                     if (exc is SocketException) {
-                        Debugger.ManageEvent("Cannot receive message - Connection lost at " + DateTime.Now.TimeOfDay.ToString(), 0, "ReceiveMessage");
+                        Debugger.ManageEvent("Cannot receive message - Connection lost at " + DateTime.Now.TimeOfDay.ToString(), (int)Debugger.severity.error, "ReceiveMessage");
                         if (isLocal == true) { myClient.Close(); }
                         isConnected = false;
                         LostConnectionEvent?.Invoke(null, null);
@@ -195,7 +196,7 @@ namespace DalviLia.TcpConnect
                     }
                     else
                     {
-                        Debugger.ManageEvent("Reading buffer error at " + DateTime.Now.TimeOfDay.ToString(), 0, "ReceiveMessage");
+                        Debugger.ManageEvent("Reading buffer error at " + DateTime.Now.TimeOfDay.ToString(), (int)Debugger.severity.error, "ReceiveMessage");
                     }
                     
 
@@ -215,7 +216,7 @@ namespace DalviLia.TcpConnect
             if (isConnected) myClient.Shutdown(SocketShutdown.Both);
             myClient.Close();
             isConnected = false;
-            Debugger.ManageEvent("Socket closed at " + DateTime.Now.TimeOfDay.ToString(), 2, "CloseConnection");
+            Debugger.ManageEvent("Socket closed at " + DateTime.Now.TimeOfDay.ToString(), (int)Debugger.severity.info, "CloseConnection");
 
 
 
