@@ -39,22 +39,22 @@ namespace DalviLia
 			InitializeComponent();
 
 			// SET ICON
-            this.Icon						= ConfigTable.vendorList[(int)Config.VendorCode].IcoName;
+            this.Icon						= ConfigTable.vendorList[Config.VendorCode].IcoName;
 
 			// SET LOGO
-			logoBox.Image					= ConfigTable.vendorList[(int)Config.VendorCode].LogoImg;
+			logoBox.Image					= ConfigTable.vendorList[Config.VendorCode].LogoImg;
 
 			// SET VERSION
 			verLabel.Text					= "Ver. " + Config.swVer;
 
 			// SET SW NAME
-			swLabel.Text					= ConfigTable.vendorList[(int)Config.VendorCode].SwName;
+			swLabel.Text					= ConfigTable.vendorList[Config.VendorCode].SwName;
 
             // SET INFO BUTTON
-            infoBtn.Visible                 = (Config.VendorCode == 0) ? true : false;
+            infoBtn.Visible                 = Config.VendorCode == 0;
 
 			// SET FORM TITLE
-			this.Text						= ConfigTable.vendorList[(int)Config.VendorCode].SwName + " - Ver. " + Config.swVer;
+			this.Text						= ConfigTable.vendorList[Config.VendorCode].SwName + " - Ver. " + Config.swVer;
 
 			bkgWorker.DoWork				+= new DoWorkEventHandler(ThreadJob);
 			bkgWorker.RunWorkerCompleted	+= new RunWorkerCompletedEventHandler(ThreadJobDone);

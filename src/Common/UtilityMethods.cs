@@ -360,9 +360,7 @@ namespace DalviLia.Common
         public static void FillGradientBackground(object sender, PaintEventArgs e)
         {
             Panel p = (Panel)sender;
-            var gradS = new System.Drawing.Drawing2D.LinearGradientMode();
-            gradS = System.Drawing.Drawing2D.LinearGradientMode.Horizontal;
-            using (var b = new System.Drawing.Drawing2D.LinearGradientBrush(p.ClientRectangle, Color.White, Color.Blue, gradS))
+            using (var b = new System.Drawing.Drawing2D.LinearGradientBrush(p.ClientRectangle, Color.White, Color.Blue, System.Drawing.Drawing2D.LinearGradientMode.Horizontal))
             {
                 e.Graphics.FillRectangle(b, p.ClientRectangle);
             }
