@@ -222,12 +222,12 @@ namespace DalviLia
         {
 			if (deviceList.SelectedIndices.Count != 0)
 			{
-				string[] params1			= new string[4] { 	deviceList.SelectedItems[0].SubItems[2].Text,	// mac
+				string[] netParams			= new string[4] { 	deviceList.SelectedItems[0].SubItems[2].Text,	// mac
 																deviceList.SelectedItems[0].SubItems[3].Text,	// ip
 																deviceList.SelectedItems[0].SubItems[4].Text,	// netmask
 																deviceList.SelectedItems[0].SubItems[5].Text};	// gateway
 																
-				IPSettingsPanel netFrm		= new IPSettingsPanel(true, params1);
+				IPSettingsPanel netFrm		= new IPSettingsPanel(true, netParams);
                 
 				netFrm.NewDiscoveryIpEvent	+= new Common.Common.NotifyEmpty(HandleIpChanged);
 				netFrm.ShowDialog();
@@ -266,10 +266,10 @@ namespace DalviLia
         {
             if(PasswordCheck())
             {
-                ResetDefault rebootCmd			= new ResetDefault();
+                ResetDefault resetCmd			= new ResetDefault();
                 
                 if(MessageBox.Show(Resources.msgConfirmReset,Resources.captionAttention,MessageBoxButtons.YesNo) == DialogResult.Yes)
-                    Command.Command.ExecuteCommand (rebootCmd);
+                    Command.Command.ExecuteCommand (resetCmd);
             }
         }
 
@@ -326,11 +326,11 @@ namespace DalviLia
 					break;
 					
 				case 2:
-					PopupMessage anUpdated			= new PopupMessage(Resources.CheckUpdated);
+					PopupMessage alreadyUpdated		= new PopupMessage(Resources.CheckUpdated);
 					updateMode						= false;
 					
-					anUpdated.ShowDialog();
-					anUpdated.Dispose();
+					alreadyUpdated.ShowDialog();
+					alreadyUpdated.Dispose();
 					break;
 			}
 			
@@ -423,7 +423,7 @@ namespace DalviLia
 		/// </summary>
 		private byte CheckDisplayUpdate(string pCode, string hwVer, string swVer)
 		{
-			string filter                           = "P" + CreatVerString(pCode);
+			string filter                           = "P" + CreateVerString(pCode);
 			string keyEnt                           = "";
 			bool matched                            = false;
 			
@@ -471,7 +471,7 @@ namespace DalviLia
 		/// Pads each dotted part to two digits and joins them: "1.2" gives "0102", and "10.3" gives
 		/// "1003".
 		/// </summary>
-		private static string CreatVerString(string ver)
+		private static string CreateVerString(string ver)
 		{
 			string[] verArr				= ver.Split('.');
 			

@@ -100,7 +100,7 @@ namespace DalviLia.Command
         /// Comma-separated summary. Array members are joined with "-", and null members become
         /// empty text.
         /// </summary>
-        public string GetVersionstring()
+        public string GetVersionString()
         {
             return identifier + ", "
                                 + hw_version + ", "

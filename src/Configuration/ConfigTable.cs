@@ -8,7 +8,7 @@ namespace DalviLia.Configuration
         /// 26 letters A to Z, so any index used here must stay within 0..25.
         /// </summary>
         public static char[] channelDenom = { 'A', 'B', 'C', 'D', 'E', 'F', 'G', 'H', 'I', 'J', 'K', 'L', 'M', 'N', 'O', 'P', 'Q', 'R', 'S', 'T', 'U', 'V', 'W', 'X', 'Y', 'Z' };
-        public static string defaulNetName = "Multichannel Headend Ch. ";
+        public static string defaultNetName = "Multichannel Headend Ch. ";
         /// <summary>
         /// Index 0 is "N/A" here and in outputType, so a zero type code still shows text.
         /// </summary>
